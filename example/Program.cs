@@ -78,7 +78,7 @@ public static class Program
 		camera.yMin = -3;
 		camera.yMax = 6;
 
-		Add("Water Container", -15, 2).AddComponent<WaterContainer>().waterTile = Prefab("Water Tile");
+		Add("Water Container", -15, 2).AddComponent<WaterContainer>().waterTile = Prefab("Water Tile", "Water Tile");
 		var waves = Add("Waves", -15, 3).AddComponent<WavesController>();
 		waves.transform.localScale = new Vector3(2, 1, 1);
 		waves.speed = 1;
@@ -112,7 +112,7 @@ public static class Program
 		obstacles.nextObjectSpawn = 90;
 		obstacles.speed = 4;
 		obstacles.xPos = 20;
-		obstacles.yPos = 0;
+		obstacles.yPos = -7.5f;
 
 		var seagulls = Add("Seagulls").AddComponent<SpawnController>();
 		var seagull = Prefab("Seagull", "Seagull");

@@ -27,6 +27,7 @@ public class SpawnController : MonoBehaviour
 		{
 			CreateSpawnObject();
 			nextObjectSpawn = Random.Range(nextMin, nextMax);
+			ticks = 0;
 		}
 	}
 

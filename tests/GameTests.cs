@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,14 @@ public class GameTests
 	}
 
 	float FishY => fish.transform.position.y;
+
+	float[] LoopVolumes => fish.GetComponents<AudioSource>().Skip(1).Select(a => a.volume).ToArray();
+
+	static void SpawnPlankton(float x, float y)
+	{
+		var plankton = GameObject.Find("Obstacles").GetComponent<ObstacleController>().obstacles[1];
+		UnityEngine.Object.Instantiate(plankton).transform.position = new Vector3(x, y);
+	}
 
 	[Fact]
 	public void FishSwimsUpWhileJumpIsHeldAndSinksOtherwiseDownToTheFloor()
@@ -104,5 +113,145 @@ public class GameTests
 		Assert.Equal(controller.yMax, camera.transform.position.y);
 		Run(300);
 		Assert.Equal(controller.yMin, camera.transform.position.y);
+	}
+
+	[Fact]
+	public void AmbienceSwitchesAtTheWaterLineAndBubblesPlayOnlyInWater()
+	{
+		var audio = fish.GetComponent<PlayAudio>();
+		audio.bubbleSpawnProbability = 1;
+		var printed = Run(1);
+		Assert.Contains("Fish plays waves in a loop", printed);
+		Assert.Contains("Fish plays seagull cries in a loop", printed);
+		Assert.Contains("Fish plays underwater hum in a loop", printed);
+		Assert.Contains("Fish plays splash in once", printed);
+		Assert.Contains("Fish plays bubble once", printed);
+		Assert.Equal(new[] { 0f, 0, 1 }, LoopVolumes);
+
+		fish.transform.position = new Vector3(0, 5);
+		printed = Run(1);
+		Assert.Contains("Fish plays splash out once", printed);
+		Assert.DoesNotContain("bubble", printed);
+		Assert.Equal(new[] { 1, audio.seagullAmbienceVolume, 0 }, LoopVolumes);
+	}
+
+	[Fact]
+	public void APickupTouchedByTheFishOrOnlyByItsMouthIsTakenAndScoresOnce()
+	{
+		Run(1);
+		SpawnPlankton(0, FishY);
+		Run(1);
+		Assert.Null(GameObject.Find("Plankton"));
+		Assert.Equal("Score: 1", player.scoreText.text);
+
+		SpawnPlankton(1.4f, FishY);
+		Run(1);
+		Assert.Null(GameObject.Find("Plankton"));
+		Assert.Equal("Score: 2", player.scoreText.text);
+	}
+
+	[Fact]
+	public void ObstaclesSpawnOnTheirBeatMoveLeftAndHurtTheFish()
+	{
+		var controller = GameObject.Find("Obstacles").GetComponent<ObstacleController>();
+		controller.obstacles.RemoveAt(1);
+		controller.nextObjectSpawn = 10;
+		controller.xPos = 0.5f;
+		controller.yPos = 0;
+		var printed = Run(10);
+		var rock = Assert.Single(GameObject.FindGameObjectsWithTag("Obstacle"));
+		Assert.Equal(controller.xPos - controller.speed / 60, rock.transform.position.x, 4);
+		Assert.Equal(controller.yPos, rock.transform.position.y);
+		Assert.DoesNotContain("isHurt", printed);
+
+		printed = Run(10);
+		Assert.Contains("Fish animator triggers isHurt", printed);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Obstacle").Length);
+		Assert.Equal(controller.xPos - 11 * controller.speed / 60, rock.transform.position.x, 4);
+	}
+
+	[Fact]
+	public void ASeagullHeadsForAHighFishCarriesItOffAndLetsGoPastMinusThirty()
+	{
+		var spawner = GameObject.Find("Seagulls").GetComponent<SpawnController>();
+		spawner.nextObjectSpawn = 1;
+		spawner.nextMin = 5000;
+		spawner.nextMax = 5001;
+		spawner.yMin = spawner.yMax = 10;
+		player.gravity = 0;
+		fish.transform.position = new Vector3(0, 4.6f);
+		Run(1);
+		var seagull = GameObject.Find("Seagull");
+		Assert.Equal(30, seagull.transform.position.x);
+		Assert.Equal(10, seagull.transform.position.y);
+		Assert.Equal(5000, spawner.nextObjectSpawn);
+		Run(1);
+		Assert.Equal(10, seagull.transform.position.y, 4);
+
+		fish.transform.position = new Vector3(0, 6);
+		Run(1);
+		Assert.True(seagull.transform.position.y < 10);
+		Run(400);
+		Assert.Equal(seagull.transform.position.x, fish.transform.position.x);
+		Assert.Null(player.gameOverText.text);
+		Run(250);
+		Assert.Equal("Game over!", player.gameOverText.text);
+		Run(100);
+		Assert.True(player.seagull == null);
+		Assert.Null(GameObject.Find("Seagull"));
+	}
+
+	[Fact]
+	public void TheNextSeagullComesAfterTheRerolledGap()
+	{
+		var spawner = GameObject.Find("Seagulls").GetComponent<SpawnController>();
+		spawner.nextObjectSpawn = 1;
+		spawner.nextMin = 3;
+		spawner.nextMax = 4;
+		Run(3);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Seagull"));
+		Run(1);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Seagull").Length);
+	}
+
+	[Fact]
+	public void CloudsSpawnOnTheCurveAreKeptApartAndLeavePastMinusTwenty()
+	{
+		var clouds = GameObject.Find("Clouds").GetComponent<CloudController>();
+		clouds.probabilityOfSpawning = -1;
+		clouds.cloudDistribution = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(1, 0.5f));
+		clouds.minScale = clouds.maxScale = 2;
+		Run(1);
+		var cloud = Assert.Single(GameObject.FindGameObjectsWithTag("Cloud")).transform;
+		Assert.Equal(clouds.yHeight + 0.5f * clouds.rangeUpwards, cloud.position.y);
+		Assert.Equal(clouds.xPos - clouds.speed / 60, cloud.position.x, 4);
+		Assert.Equal(2, cloud.localScale.x);
+		Run(5);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Cloud"));
+
+		clouds.canOverlap = true;
+		Run(5);
+		Assert.Equal(6, GameObject.FindGameObjectsWithTag("Cloud").Length);
+		clouds.probabilityOfSpawning = 100;
+		Run(600);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Cloud"));
+	}
+
+	[Fact]
+	public void WaterTilesFillTheGridWavesWrapAndPlanktonSpins()
+	{
+		SpawnPlankton(50, 0);
+		var waves = GameObject.Find("Waves").GetComponent<WavesController>();
+		waves.speed = 6;
+		Run(40);
+		var container = GameObject.Find("Water Container").transform.position;
+		var tiles = GameObject.FindGameObjectsWithTag("Water Tile").Select(t => (t.transform.position.x, t.transform.position.y));
+		var grid = from y in Enumerable.Range(0, 4) from x in Enumerable.Range(0, 10) select (container.x + 3 * x, container.y - 3 * y);
+		Assert.Equal(grid.OrderBy(p => p), tiles.OrderBy(p => p));
+		Assert.Equal(-15 - 6 * 39 / 60f, waves.transform.position.x, 4);
+		Run(20);
+		Assert.Equal(100, GameObject.Find("Plankton Sprite").transform.eulerAngles.z, 2);
+		Run(40);
+		Assert.Equal(-15 - 6 * 39 / 60f, waves.transform.position.x, 4);
 	}
 }

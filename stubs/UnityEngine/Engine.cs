@@ -36,9 +36,12 @@ namespace UnityEngine
 			objects.RemoveAll(o => o.Gone);
 			var live = objects.Where(o => o.activeInHierarchy).ToList();
 			var behaviours = live.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-			foreach (var behaviour in behaviours.Where(started.Add).ToList())
+			foreach (var behaviour in behaviours)
 			{
-				Send(behaviour, "Start");
+				if (started.Add(behaviour))
+				{
+					Send(behaviour, "Start");
+				}
 			}
 
 			var colliders = live.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
