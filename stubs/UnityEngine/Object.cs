@@ -55,7 +55,7 @@ namespace UnityEngine
 		}
 
 		internal override bool Gone => destroyed || transform.parent is not null && transform.parent.gameObject.Gone;
-		internal bool activeInHierarchy => active && !Gone && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => active && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
