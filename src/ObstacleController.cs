@@ -27,12 +27,18 @@ public class ObstacleController : MonoBehaviour
 			CreateSpawnObject();
 		}
 
-		for (int i = 0; i < activeObstacles.Count; i++)
+		// Iterate backwards to allow removal
+		for (int i = activeObstacles.Count - 1; i >= 0; i--)
 		{
 			var obstacle = activeObstacles[i];
 			// Translate moves along the obstacle's own axes, so a rotated prefab drifts along its
 			// rotation.
 			obstacle.transform.Translate(new Vector3(-speed * Time.deltaTime, 0, 0));
+			if (obstacle.transform.position.x < -20)
+			{
+				Destroy(obstacle);
+				activeObstacles.RemoveAt(i);
+			}
 		}
 	}
 

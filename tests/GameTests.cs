@@ -168,6 +168,11 @@ public class GameTests
 		Assert.Contains("Fish animator triggers isHurt", printed);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Obstacle").Length);
 		Assert.Equal(controller.xPos - 11 * controller.speed / 60, rock.transform.position.x, 4);
+
+		// Past x = -20 an obstacle is destroyed and leaves the list.
+		Run(310);
+		Assert.True(rock == null);
+		Assert.Equal(GameObject.FindGameObjectsWithTag("Obstacle").Length, controller.activeObstacles.Count);
 	}
 
 	[Fact]
