@@ -12,7 +12,6 @@ public class Plankton : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		var x = transform.position.x;
 		// Spins at 100 degrees per second about z, regardless of frame rate.
 		transform.Rotate(new Vector3(0, 0, 100) * Time.deltaTime);
 	}

@@ -114,7 +114,6 @@ public class Player : MonoBehaviour
 			inWater = true;
 			animator.SetBool("inWater", true);
 			var obj = Instantiate(splashPrefab);
-			var splash = obj.GetComponent<Splash>();
 			obj.transform.position = new Vector3(transform.position.x, 3, 0);
 		}
 		else if (other.gameObject.CompareTag("Sky"))
